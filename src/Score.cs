@@ -1,0 +1,44 @@
+using System;
+using UnityEngine;
+[Serializable]
+public class Score : ScriptableObject
+{
+    public  int points;
+    public  int margin;
+    public  string date;
+    public  int rank;
+    public static  Score CreateInstance(int myPoints, int myMargin, string myDate)
+    {
+        Score score = ((Score)(ScriptableObject.CreateInstance(typeof(Score))));
+        score.points = myPoints;
+        score.margin = myMargin;
+        score.date = myDate;
+        return score;
+    }
+    public virtual  bool BetterPoints(Score otherScore)
+    {
+        // Strictly greater points only; equal points do not count as better.
+        return (((points <= otherScore.points) ? 0 : 1) != 0);
+    }
+    public virtual  string GetUploadString()
+    {
+        string scoreUploadString = null;
+        Debug.Log("Upload to server called.");
+        // Returns null when there is no network or the player has not allowed submission; callers
+        // must handle null.
+        if ((iPhoneSettings.internetReachability == iPhoneNetworkReachability.NotReachable)) {
+            Debug.Log("Upload fail: no connection");
+            return null;
+        }
+        else if (!Game.ALLOW_SUBMIT_SCORES) {
+            Debug.Log("Upload fail: player permission denied");
+            return null;
+        }
+        else {
+            // The name and date go into the query without escaping, so spaces or & in them change
+            // the query.
+            scoreUploadString = "http://www.scores.example/paperfootball3D/appconfig/uploadscore.php?device_id=" + Convert.ToString(Game.OWNER.deviceID) + "&displayname=" + Convert.ToString(Game.OWNER.ownerName) + "&points=" + Convert.ToString(points) + "&margin=" + Convert.ToString(margin) + "&kick=" + Convert.ToString(Game.OWNER.kickModeBest) + "&date=" + Convert.ToString(date) + "&version=" + Convert.ToString(Game.VERSION);
+            return scoreUploadString;
+        }
+    }
+}
