@@ -93,6 +93,7 @@ namespace Example
 					else Engine.Frame();
 					return true;
 				case "screen":
+					Console.WriteLine("-- screen at {0:F2} s", Time.time);
 					Console.Write(Engine.Describe());
 					return true;
 				case "quit":

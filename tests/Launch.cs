@@ -1,0 +1,55 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+
+// The game's statics live per process, so the tests run one at a time.
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Runs the start in this process as a fresh launch: the scripts' statics are first put back to
+/// what they held before any launch.
+/// </summary>
+static class Launch
+{
+	static readonly Dictionary<FieldInfo, object> initial = Snapshot();
+
+	static Dictionary<FieldInfo, object> Snapshot()
+	{
+		Dictionary<FieldInfo, object> values = new Dictionary<FieldInfo, object>();
+		foreach (Type t in typeof(Game).Assembly.GetTypes())
+			foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+				if (!f.IsLiteral && !f.IsInitOnly) values[f] = f.GetValue(null);
+		return values;
+	}
+
+	/// <summary>A prefs file of its own for one test.</summary>
+	public static string NewPrefs() { return Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid() + ".json"); }
+
+	/// <summary>Starts the game with the options, runs the commands and returns what it printed.</summary>
+	public static string Run(string prefs, string commands, params string[] options)
+	{
+		foreach (KeyValuePair<FieldInfo, object> f in initial) f.Key.SetValue(null, f.Value);
+		List<string> args = new List<string> { "--prefs", prefs };
+		args.AddRange(options);
+		StringWriter output = new StringWriter();
+		TextWriter previous = Console.Out;
+		Console.SetOut(output);
+		try { Example.Start.Run(args.ToArray(), new StringReader(commands)); }
+		finally { Console.SetOut(previous); }
+		return output.ToString();
+	}
+
+	/// <summary>What each `screen` command showed, in order.</summary>
+	public static string[] Screens(string output) { return output.Split("-- screen")[1..]; }
+
+	/// <summary>The line of the screen that starts with the start.</summary>
+	public static string Line(string screen, string start)
+	{
+		foreach (string line in screen.Split('\n')) if (line.StartsWith(start)) return line;
+		return null;
+	}
+
+	/// <summary>The main menu is up after the flag screen.</summary>
+	public const string MENU = "wait 4.2\n";
+}
