@@ -26,8 +26,20 @@ static class Launch
 	/// <summary>A prefs file of its own for one test.</summary>
 	public static string NewPrefs() { return Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid() + ".json"); }
 
+	/// <summary>Commands that a test makes one by one, as the game goes, from what it sees.</summary>
+	class Lines : TextReader
+	{
+		public IEnumerator<string> next;
+		public override string ReadLine() { return next.MoveNext() ? next.Current : null; }
+	}
+
 	/// <summary>Starts the game with the options, runs the commands and returns what it printed.</summary>
 	public static string Run(string prefs, string commands, params string[] options)
+	{
+		return Run(prefs, commands.Split('\n'), options);
+	}
+
+	public static string Run(string prefs, IEnumerable<string> commands, params string[] options)
 	{
 		foreach (KeyValuePair<FieldInfo, object> f in initial) f.Key.SetValue(null, f.Value);
 		List<string> args = new List<string> { "--prefs", prefs };
@@ -35,7 +47,7 @@ static class Launch
 		StringWriter output = new StringWriter();
 		TextWriter previous = Console.Out;
 		Console.SetOut(output);
-		try { Example.Start.Run(args.ToArray(), new StringReader(commands)); }
+		try { Example.Start.Run(args.ToArray(), new Lines { next = commands.GetEnumerator() }); }
 		finally { Console.SetOut(previous); }
 		return output.ToString();
 	}
