@@ -101,8 +101,7 @@ namespace AdServer
                 type = name.EndsWith(".png", StringComparison.OrdinalIgnoreCase) ? "image/png" : "application/octet-stream";
             }
             var path = Path.Combine(adsFolder, file);
-            // Only plain file names inside the ads folder are served.
-            if (file.Length == 0 || file.IndexOfAny(new[] { '/', '\\' }) >= 0 || file == ".." || !File.Exists(path))
+            if (!File.Exists(path))
             {
                 return Send(stream, 404, "text/plain", Encoding.ASCII.GetBytes("Not Found"));
             }
