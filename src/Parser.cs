@@ -7,7 +7,7 @@ using UnityEngine;
 [Serializable]
 public class Parser
 {
-    // Used when the ad list has no usable rotateInterval; zero would make AdZone refetch every frame.
+    // Used when the ad list has no rotateInterval that reads as a number.
     public static float DEFAULT_ROTATE_INTERVAL = 5;
 
     public static ArrayList Parse(string text)
@@ -49,8 +49,8 @@ public class Parser
         {
             if (element.Name == "rotateInterval") 
             {
-                // Only the first rotateInterval counts; zero, negative or infinite values are not usable.
-                if (float.TryParse(element.InnerText.Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out interval) && interval > 0 && interval < float.PositiveInfinity) 
+                // Only the first rotateInterval counts.
+                if (float.TryParse(element.InnerText.Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out interval)) 
                 {
                     return interval;
                 }
