@@ -264,7 +264,9 @@ namespace Example
 			Ball ball = (Ball)go.GetComponent(typeof(Ball));
 			ball.altPivotPoint = Make(name + "Pivot", position);
 			ball.altPivotPoint.transform.parent = go.transform;
-			ball.timeKickLifespan = 3;
+			// A kick lands on the table 0.87 s after it leaves the hand; one that has not reached
+			// the goal by then (its timer starts 0.1 s in) has fallen short, and misses.
+			ball.timeKickLifespan = 0.75f;
 			ball.timeFade = 0.5f;
 			ball.forceFactor = forceFactor;
 			// The computer pushes from the centre about 10 far, into the blue end zone, and kicks
@@ -272,7 +274,7 @@ namespace Example
 			ball.forceFactorAI = 220;
 			ball.forceAIDeviance = 120;
 			ball.kickForceAIXMax = 2100;
-			ball.kickForceAIXMin = 1500;
+			ball.kickForceAIXMin = 1600;
 			ball.kickForceAIFactorZ = 86;
 			ball.kickForceAIZDeviance = 20;
 			return go;

@@ -231,11 +231,14 @@ namespace UnityEngine
 		public Transform parent
 		{
 			get { return parentTransform; }
+			// As in Unity, the child keeps its place in the world.
 			set
 			{
+				Vector3 world = position;
 				if (parentTransform != null) parentTransform.children.Remove(this);
 				parentTransform = value;
 				if (value != null) value.children.Add(this);
+				position = world;
 			}
 		}
 

@@ -1,0 +1,159 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+public class KickTests
+{
+	/// <summary>Runs the start, then each step's command once its condition holds.</summary>
+	static IEnumerable<string> Play(string start, params (Func<bool> when, Func<string> command)[] steps)
+	{
+		foreach (string line in start.Split('\n')) yield return line;
+		for (int next = 0, polls = 0; next < steps.Length && polls < 8000; polls++)
+			foreach (string line in (steps[next].when() ? steps[next++].command() : "wait 0.05").Split('\n')) yield return line;
+	}
+
+	static (Func<bool>, Func<string>) Step(Func<bool> when, Func<string> command) { return (when, command); }
+
+	static (Func<bool>, Func<string>) Step(Func<bool> when, string command) { return (when, () => command); }
+
+	const string ONE = Launch.MENU + "click BUTTON_NewGame\nclick BUTTON_OnePlayer", TWO = Launch.MENU + "click BUTTON_NewGame\nclick BUTTON_TwoPlayers";
+
+	static bool Turn(int player) { return Game.MATCH != null && Game.MATCH.phase == "AWAIT SHOT" && Game.MATCH.currentPlayer.playerNumber == player; }
+
+	static bool KickReady(HandsGoal goal) { return Game.KICKBALL != null && Game.KICKBALL.phase == "READY" && Game.HAND_POKE.phase == "READY" && goal.phase == "READY"; }
+
+	static bool Popped() { return Game.GUI.bgPopUpAlertHigh.gameObject.active; }
+
+	static string CameraPhase() { return ((Motion)Game.CAMERAS.flyCam.GetComponent(typeof(Motion))).phase; }
+
+	/// <summary>A kick swipe (dy px up in 0.2 s) passing |x| = 12.5 at z = aim, from blue's spot or (mirrored) red's.</summary>
+	static string Aim(float aim, bool blue, float dy = 300)
+	{
+		float dt = 13 / 60f, vx = 0.02f * dy / dt, t = (21 + vx / 120) / vx;
+		float vz = (aim - (blue ? 0.3f : -0.3f)) / t;
+		float dx = (blue ? -vz : vz) * dt / 0.00857f;
+		return FormattableString.Invariant($"swipe 320 300 {320 + dx:F2} {300 + dy} 0.2");
+	}
+
+	[Fact]
+	public void AfterATouchdownThePlayerKicksAtTheRedHandsAndAGoodKickAddsOne()
+	{
+		string[] cameras = new string[3];
+		float handsLow = 0;
+		string output = Launch.Run(Launch.NewPrefs(), Play(ONE,
+			Step(() => Turn(1), "swipe 320 300 320 500 0.5"),
+			Step(() => Game.MATCH.phase == "END SHOT" && CameraPhase() != "MATCH PLAY", () => { cameras[0] = CameraPhase(); return "wait 0.05"; }),
+			Step(() => Game.MATCH.phase == "AWAIT KICK", () => { cameras[1] = CameraPhase(); handsLow = Game.HANDS_GOAL_RED.transform.position.y; return "screen"; }),
+			Step(() => KickReady(Game.HANDS_GOAL_RED), () => Aim(Game.HANDS_GOAL_RED.transform.position.z, true)),
+			Step(Popped, "screen"),
+			Step(() => Game.MATCH.phase == "AI SHOT", () => { cameras[2] = CameraPhase(); return "screen"; })));
+		string[] screens = Launch.Screens(output);
+		Assert.Equal(new[] { "TRANSITION TO KICK BLUE", "MATCH PLAY KICK BLUE", "MATCH PLAY" }, cameras);
+		Assert.Contains("camera  flyCam at (-18.0, 4.0, 0.0)", screens[0]);
+		Assert.Contains("object  paperFootballKick at (-8.5, 1.1, 0.3)", screens[0]);
+		Assert.Contains("object  handPoke at", screens[0]);
+		// the red goal hands rise from under the table
+		Assert.True(handsLow < 0);
+		Assert.Contains("object  handsGoalRed at (13.0, 0.3,", screens[1]);
+		Assert.Contains("bgPopUpAlertHigh [120 620 400 200] itsGood", screens[1]);
+		Assert.Contains("txtPlayerScoreOne \"Player One: 7\"", screens[2]);
+		Assert.Contains("camera  flyCam at (0.0, 26.7, 0.0)", screens[2]);
+		Assert.DoesNotContain("handsGoalRed", screens[2]);
+		Assert.Equal(2, Game.MATCH.currentPlayer.playerNumber);
+	}
+
+	[Fact]
+	public void TheComputerKicksOnItsOwnAfterItsTouchdown()
+	{
+		string camera = null;
+		string output = Launch.Run(Launch.NewPrefs(), Play("",
+			// the human lets the shot clock run out, so the computer shoots from the centre
+			Step(() => { Game.SHOT_LENGTH = 3; return true; }, ONE),
+			Step(() => Game.MATCH.phase == "AI KICK", () => { camera = CameraPhase(); return "screen"; }),
+			Step(() => Turn(1), "screen")));
+		string[] screens = Launch.Screens(output);
+		Assert.Contains("Computer shoots!", output);
+		Assert.Equal("MATCH PLAY KICK RED", camera);
+		Assert.Contains("camera  flyCam at (18.0, 4.0, 0.0)", screens[0]);
+		Assert.Contains("object  paperFootballKick at (8.5, 1.1, -0.3)", screens[0]);
+		Assert.Contains("object  handsGoalBlue at (-13.0,", screens[0]);
+		Assert.Contains("KickMoveInDone", output);
+		Player computer = Game.MATCH.GetPlayer(2);
+		Assert.Equal(1, computer.touchDownsThisMatch);
+		Assert.Equal(6 + computer.fieldGoalsThisMatch, computer.currentScore);
+		Assert.Contains("txtPlayerScoreTwo \"Player Two: " + computer.currentScore + "\"", screens[1]);
+		Assert.Contains("camera  flyCam at (0.0, 26.7, 0.0)", screens[1]);
+	}
+
+	[Fact]
+	public void PlayerTwoKicksAtTheBlueHandsWithTheSwipeMirrored()
+	{
+		string output = Launch.Run(Launch.NewPrefs(), Play(TWO,
+			Step(() => Turn(1), "swipe 320 480 320 520 0.5"),
+			Step(() => Turn(2), "swipe 320 500 320 300 0.5"),
+			Step(() => KickReady(Game.HANDS_GOAL_BLUE), () => "screen\n" + Aim(Game.HANDS_GOAL_BLUE.transform.position.z, false)),
+			Step(Popped, "wait 0.05"),
+			Step(() => Turn(1), "screen")));
+		string[] screens = Launch.Screens(output);
+		Assert.Contains("camera  flyCam at (18.0, 4.0, 0.0)", screens[0]);
+		Assert.Contains("object  handPoke at (8.0, 2.5, -2.5)", screens[0]);
+		Assert.Contains("txtPlayerScoreTwo \"Player Two: 7\"", screens[1]);
+	}
+
+	[Fact]
+	public void KickModeCountsTheStreakKeepsTheBestAndSetsUpTheNextKick()
+	{
+		string prefs = Launch.NewPrefs();
+		float firstZ = 0, goodAt = 0, nextAt = 0;
+		string output = Launch.Run(prefs, Play(Launch.MENU + "click BUTTON_KickMode",
+			Step(() => KickReady(Game.HANDS_GOAL_RED), () => { firstZ = Game.HANDS_GOAL_RED.transform.position.z; return "screen\n" + Aim(firstZ, true); }),
+			Step(Popped, () => { goodAt = Time.time; return "screen"; }),
+			Step(() => Game.HANDS_GOAL_RED.phase == "MOVE SIDEWAYS", () => { nextAt = Time.time; return "wait 0.05"; }),
+			Step(() => KickReady(Game.HANDS_GOAL_RED), () => "screen\n" + Aim(Game.HANDS_GOAL_RED.transform.position.z + 4, true)),
+			Step(Popped, "screen")));
+		string[] screens = Launch.Screens(output);
+		Assert.Contains("camera  flyCam at (-18.0, 4.0, 0.0)", screens[0]);
+		Assert.Contains("\"Streak: 0\"", screens[0]);
+		Assert.Contains("\"Best: 0\"", screens[0]);
+		Assert.Contains("itsGood", screens[1]);
+		// the next kick is set up after the pop-up, with the goal hands moved sideways
+		Assert.InRange(nextAt - goodAt, 1.4f, 1.6f);
+		Assert.Contains("\"Streak: 1\"", screens[2]);
+		Assert.Contains("\"Best: 1\"", screens[2]);
+		Assert.Contains("object  paperFootballKick at (-8.5, 1.1, 0.3)", screens[2]);
+		Assert.NotEqual(firstZ, Game.HANDS_GOAL_RED.transform.position.z);
+		Assert.Contains("noGood", screens[3]);
+		Assert.Equal("Streak: 0", Game.GUI.txtKickModeStreak.text);
+		Assert.Equal("Best: 1", Game.GUI.txtKickModeBest.text);
+		Assert.Contains("\"_kickModeBest\":1", File.ReadAllText(prefs));
+		string later = Launch.Run(prefs, Launch.MENU + "click BUTTON_KickMode\nwait 3\nscreen\n");
+		Assert.Contains("\"Best: 1\"", Launch.Screens(later)[0]);
+	}
+
+	/// <summary>Good only when z at |x| = 12.5 is within goal z ± 1.15; a short kick landing on the table misses.</summary>
+	[Theory]
+	[InlineData(1.0f, 300f, "itsGood")]
+	[InlineData(1.3f, 300f, "noGood")]
+	[InlineData(-1.0f, 300f, "itsGood")]
+	[InlineData(-1.3f, 300f, "noGood")]
+	[InlineData(0f, 100f, "noGood")]
+	public void AKickIsGoodOnlyThroughTheGoalWindow(float offset, float dy, string popUp)
+	{
+		string output = Launch.Run(Launch.NewPrefs(), Play(Launch.MENU + "click BUTTON_KickMode",
+			Step(() => KickReady(Game.HANDS_GOAL_RED), () => Aim(Game.HANDS_GOAL_RED.transform.position.z + offset, true, dy)),
+			Step(Popped, "screen")));
+		Assert.Contains("bgPopUpAlertHigh [120 620 400 200] " + popUp, Launch.Screens(output)[0]);
+	}
+
+	[Fact]
+	public void TouchesShootAndKickOnAndroid()
+	{
+		string output = Launch.Run(Launch.NewPrefs(), Play(ONE,
+			Step(() => Turn(1), "swipe 320 300 320 500 0.5"),
+			Step(() => KickReady(Game.HANDS_GOAL_RED), () => Aim(Game.HANDS_GOAL_RED.transform.position.z, true)),
+			Step(() => Game.MATCH.phase == "AI SHOT", "screen")), "--platform", "Android");
+		Assert.Contains("txtPlayerScoreOne \"Player One: 7\"", Launch.Screens(output)[0]);
+	}
+}
