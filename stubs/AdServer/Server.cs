@@ -144,8 +144,8 @@ namespace AdServer
                 if (args[i] == "--port") port = int.Parse(args[++i]);
                 else if (args[i] == "--ads") ads = args[++i];
             }
-            // Default: stubs/AdServer/ads from the repo root, else the copy beside the executable.
-            if (ads == null) ads = Directory.Exists("stubs/AdServer/ads") ? "stubs/AdServer/ads" : Path.Combine(AppContext.BaseDirectory, "ads");
+            // Default: the shipped ads folder, copied beside the executable.
+            if (ads == null) ads = Path.Combine(AppContext.BaseDirectory, "ads");
             var server = new Server(Path.GetFullPath(ads));
             var bound = server.Start(port);
             Console.WriteLine("ad server listening on 127.0.0.1:" + bound);

@@ -156,7 +156,7 @@ namespace UnityEngine
 			foreach (GameObject go in objects.ToArray())
 				if (go.active)
 					foreach (Component c in go.components)
-						if (c is MonoBehaviour && ((MonoBehaviour)c).enabled) list.Add(c);
+						if (c is MonoBehaviour) list.Add(c);
 			return list;
 		}
 
