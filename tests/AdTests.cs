@@ -53,6 +53,16 @@ public class AdTests
 
 	static string Run(string ads, string prefs, string commands, params string[] options) { return Run(ads, prefs, commands.Split('\n'), options); }
 
+	/// <summary>The Global button of the high scores, after the game's upload string for the best score is taken.</summary>
+	static IEnumerable<string> Globals(Action<string> upload)
+	{
+		yield return Launch.MENU;
+		upload(Game.OWNER.scores[0].GetUploadString());
+		yield return "click BUTTON_HighScores";
+		yield return "click BUTTON_HighScoresGlobals";
+		yield return "wait 0.1";
+	}
+
 	static int Count(string text, string what) { return text.Split(what).Length - 1; }
 
 	static void Shows(string screen, string screenAd, string tableAd)
@@ -159,15 +169,7 @@ public class AdTests
 	{
 		string prefs = Prefs("{\"ints\":{\"_firstLaunch\":0,\"_allowSubmitScores\":1,\"_kickModeBest\":3,\"points1\":21,\"margin1\":7},\"strings\":{\"_gameVersion\":\"FREE\",\"_ownerName\":\"Ann\",\"date1\":\"5/1/2010 10:00:00 AM\"}}");
 		string upload = null;
-		IEnumerable<string> Commands()
-		{
-			yield return Launch.MENU;
-			upload = Game.OWNER.scores[0].GetUploadString();
-			yield return "click BUTTON_HighScores";
-			yield return "click BUTTON_HighScoresGlobals";
-			yield return "wait 0.1";
-		}
-		string output = Run(Shipped(), prefs, Commands(), "--free");
+		string output = Run(Shipped(), prefs, Globals(u => upload = u), "--free");
 		string id = iPhoneSettings.uniqueIdentifier;
 		Assert.Equal("http://www.scores.example/paperfootball3D/appconfig/uploadscore.php?device_id=" + id + "&displayname=Ann&points=21&margin=7&kick=3&date=5/1/2010 10:00:00 AM&version=FREE", upload);
 		Assert.Contains("score upload: device_id=" + id + " displayname=Ann points=21 margin=7 kick=3 date=5/1/2010 10:00:00 AM version=FREE\n", output);
@@ -183,15 +185,7 @@ public class AdTests
 	{
 		string prefs = Prefs("{\"ints\":{\"_firstLaunch\":0,\"_allowSubmitScores\":" + allowed + ",\"points1\":21},\"strings\":{\"_ownerName\":\"Ann\"}}");
 		string upload = "";
-		IEnumerable<string> Commands()
-		{
-			yield return Launch.MENU;
-			upload = Game.OWNER.scores[0].GetUploadString();
-			yield return "click BUTTON_HighScores";
-			yield return "click BUTTON_HighScoresGlobals";
-			yield return "wait 0.1";
-		}
-		string output = Run(Shipped(), prefs, Commands(), option);
+		string output = Run(Shipped(), prefs, Globals(u => upload = u), option);
 		Assert.Null(upload);
 		Assert.Equal(2, Count(output, logged));
 		Assert.DoesNotContain("score upload:", output);
