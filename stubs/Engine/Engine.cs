@@ -108,23 +108,18 @@ namespace UnityEngine
 			}
 		}
 
-		/// <summary>Runs a coroutine to its next yield; false when it has ended.</summary>
+		/// <summary>Runs a coroutine to its next yield (null waits a frame); false when it has ended.</summary>
 		internal static bool Step(Coroutine c)
 		{
 			// A yielded WWW is waited for here, so the download takes no game time.
 			if (c.waitingFor != null) { c.waitingFor.Wait(); c.waitingFor = null; }
-			while (c.routines.Count > 0)
+			try
 			{
-				IEnumerator r = c.routines.Peek();
-				bool more;
-				try { more = r.MoveNext(); }
-				catch (Exception e) { LogException(e); return false; }
-				if (!more) { c.routines.Pop(); continue; }
-				if (r.Current is IEnumerator) { c.routines.Push((IEnumerator)r.Current); continue; }
-				c.waitingFor = r.Current as WWW;
-				return true;
+				if (!c.routine.MoveNext()) return false;
 			}
-			return false;
+			catch (Exception e) { LogException(e); return false; }
+			c.waitingFor = c.routine.Current as WWW;
+			return true;
 		}
 
 		internal static void AwakeObject(GameObject go)
@@ -183,11 +178,7 @@ namespace UnityEngine
 		/// <summary>An exception in a script's callback is logged and the frame goes on, as in Unity.</summary>
 		internal static void Call(object target, MethodInfo m)
 		{
-			try
-			{
-				object result = m.Invoke(target, null);
-				if (result is IEnumerator) ((MonoBehaviour)target).StartCoroutine((IEnumerator)result);
-			}
+			try { m.Invoke(target, null); }
 			catch (TargetInvocationException e) { LogException(e.InnerException); }
 		}
 

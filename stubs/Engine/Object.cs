@@ -28,31 +28,12 @@ namespace UnityEngine
 		public static void Destroy(Object obj) { if (obj) Engine.DestroyNow(obj); }
 		public static void Destroy(Object obj, float t) { if (obj) Engine.DestroyLater(obj, t); }
 
+		/// <summary>A copy of a texture or material (the scripts clone nothing else outside DEBUG).</summary>
 		public static Object Instantiate(Object original)
 		{
-			GameObject go = original as GameObject ?? (original is Component ? ((Component)original).gameObject : null);
-			if (go == null)
-			{
-				Object copy = (Object)original.MemberwiseClone();
-				copy.name = original.name + "(Clone)";
-				return copy;
-			}
-			GameObject clone = new GameObject(go.name + "(Clone)");
-			clone.tag = go.tag;
-			clone.layer = go.layer;
-			clone.transform.localPosition = go.transform.localPosition;
-			clone.transform.localEulerAngles = go.transform.localEulerAngles;
-			foreach (Component c in go.components)
-			{
-				if (c is Transform) continue;
-				Component cc = (Component)c.MemberwiseClone();
-				cc.gameObject = clone;
-				cc.awoken = false;
-				cc.started = false;
-				clone.components.Add(cc);
-			}
-			Engine.AwakeObject(clone);
-			return original is Component ? clone.GetComponent(original.GetType()) : clone;
+			Object copy = (Object)original.MemberwiseClone();
+			copy.name = original.name + "(Clone)";
+			return copy;
 		}
 
 		/// <summary>The components of the type asked for on active objects, in an array of that type.</summary>
@@ -184,7 +165,7 @@ namespace UnityEngine
 	public class Coroutine
 	{
 		internal MonoBehaviour owner;
-		internal Stack<IEnumerator> routines = new Stack<IEnumerator>();
+		internal IEnumerator routine;
 		internal WWW waitingFor;
 	}
 
@@ -201,8 +182,7 @@ namespace UnityEngine
 		/// <summary>Runs the routine up to its first yield now, and on from there frame by frame.</summary>
 		public Coroutine StartCoroutine(IEnumerator routine)
 		{
-			Coroutine c = new Coroutine { owner = this };
-			c.routines.Push(routine);
+			Coroutine c = new Coroutine { owner = this, routine = routine };
 			if (Engine.Step(c)) Engine.coroutines.Add(c);
 			return c;
 		}
