@@ -6,22 +6,6 @@ using Xunit;
 
 public class KickTests
 {
-	/// <summary>Runs the start, then each step's command once its condition holds.</summary>
-	static IEnumerable<string> Play(string start, params (Func<bool> when, Func<string> command)[] steps)
-	{
-		foreach (string line in start.Split('\n')) yield return line;
-		for (int next = 0, polls = 0; next < steps.Length && polls < 8000; polls++)
-			foreach (string line in (steps[next].when() ? steps[next++].command() : "wait 0.05").Split('\n')) yield return line;
-	}
-
-	static (Func<bool>, Func<string>) Step(Func<bool> when, Func<string> command) { return (when, command); }
-
-	static (Func<bool>, Func<string>) Step(Func<bool> when, string command) { return (when, () => command); }
-
-	const string ONE = Launch.MENU + "click BUTTON_NewGame\nclick BUTTON_OnePlayer", TWO = Launch.MENU + "click BUTTON_NewGame\nclick BUTTON_TwoPlayers";
-
-	static bool Turn(int player) { return Game.MATCH != null && Game.MATCH.phase == "AWAIT SHOT" && Game.MATCH.currentPlayer.playerNumber == player; }
-
 	static bool KickReady(HandsGoal goal) { return Game.KICKBALL != null && Game.KICKBALL.phase == "READY" && Game.HAND_POKE.phase == "READY" && goal.phase == "READY"; }
 
 	static bool Popped() { return Game.GUI.bgPopUpAlertHigh.gameObject.active; }
@@ -42,13 +26,13 @@ public class KickTests
 	{
 		string[] cameras = new string[3];
 		float handsLow = 0;
-		string output = Launch.Run(Launch.NewPrefs(), Play(ONE,
-			Step(() => Turn(1), "swipe 320 300 320 500 0.5"),
-			Step(() => Game.MATCH.phase == "END SHOT" && CameraPhase() != "MATCH PLAY", () => { cameras[0] = CameraPhase(); return "wait 0.05"; }),
-			Step(() => Game.MATCH.phase == "AWAIT KICK", () => { cameras[1] = CameraPhase(); handsLow = Game.HANDS_GOAL_RED.transform.position.y; return "screen"; }),
-			Step(() => KickReady(Game.HANDS_GOAL_RED), () => Aim(Game.HANDS_GOAL_RED.transform.position.z, true)),
-			Step(Popped, "screen"),
-			Step(() => Game.MATCH.phase == "AI SHOT", () => { cameras[2] = CameraPhase(); return "screen"; })));
+		string output = Launch.Run(Launch.NewPrefs(), Launch.Play(null, Launch.ONE,
+			Launch.Step(() => Launch.Turn(1), "swipe 320 300 320 500 0.5"),
+			Launch.Step(() => Game.MATCH.phase == "END SHOT" && CameraPhase() != "MATCH PLAY", () => { cameras[0] = CameraPhase(); return "wait 0.05"; }),
+			Launch.Step(() => Game.MATCH.phase == "AWAIT KICK", () => { cameras[1] = CameraPhase(); handsLow = Game.HANDS_GOAL_RED.transform.position.y; return "screen"; }),
+			Launch.Step(() => KickReady(Game.HANDS_GOAL_RED), () => Aim(Game.HANDS_GOAL_RED.transform.position.z, true)),
+			Launch.Step(Popped, "screen"),
+			Launch.Step(() => Game.MATCH.phase == "AI SHOT", () => { cameras[2] = CameraPhase(); return "screen"; })));
 		string[] screens = Launch.Screens(output);
 		Assert.Equal(new[] { "TRANSITION TO KICK BLUE", "MATCH PLAY KICK BLUE", "MATCH PLAY" }, cameras);
 		Assert.Contains("camera  flyCam at (-18.0, 4.0, 0.0)", screens[0]);
@@ -68,11 +52,11 @@ public class KickTests
 	public void TheComputerKicksOnItsOwnAfterItsTouchdown()
 	{
 		string camera = null;
-		string output = Launch.Run(Launch.NewPrefs(), Play("",
+		string output = Launch.Run(Launch.NewPrefs(), Launch.Play(null, "",
 			// the human lets the shot clock run out, so the computer shoots from the centre
-			Step(() => { Game.SHOT_LENGTH = 3; return true; }, ONE),
-			Step(() => Game.MATCH.phase == "AI KICK", () => { camera = CameraPhase(); return "screen"; }),
-			Step(() => Turn(1), "screen")));
+			Launch.Step(() => { Game.SHOT_LENGTH = 3; return true; }, Launch.ONE),
+			Launch.Step(() => Game.MATCH.phase == "AI KICK", () => { camera = CameraPhase(); return "screen"; }),
+			Launch.Step(() => Launch.Turn(1), "screen")));
 		string[] screens = Launch.Screens(output);
 		Assert.Contains("Computer shoots!", output);
 		Assert.Equal("MATCH PLAY KICK RED", camera);
@@ -90,12 +74,12 @@ public class KickTests
 	[Fact]
 	public void PlayerTwoKicksAtTheBlueHandsWithTheSwipeMirrored()
 	{
-		string output = Launch.Run(Launch.NewPrefs(), Play(TWO,
-			Step(() => Turn(1), "swipe 320 480 320 520 0.5"),
-			Step(() => Turn(2), "swipe 320 500 320 300 0.5"),
-			Step(() => KickReady(Game.HANDS_GOAL_BLUE), () => "screen\n" + Aim(Game.HANDS_GOAL_BLUE.transform.position.z, false)),
-			Step(Popped, "wait 0.05"),
-			Step(() => Turn(1), "screen")));
+		string output = Launch.Run(Launch.NewPrefs(), Launch.Play(null, Launch.TWO,
+			Launch.Step(() => Launch.Turn(1), "swipe 320 480 320 520 0.5"),
+			Launch.Step(() => Launch.Turn(2), "swipe 320 500 320 300 0.5"),
+			Launch.Step(() => KickReady(Game.HANDS_GOAL_BLUE), () => "screen\n" + Aim(Game.HANDS_GOAL_BLUE.transform.position.z, false)),
+			Launch.Step(Popped, "wait 0.05"),
+			Launch.Step(() => Launch.Turn(1), "screen")));
 		string[] screens = Launch.Screens(output);
 		Assert.Contains("camera  flyCam at (18.0, 4.0, 0.0)", screens[0]);
 		Assert.Contains("object  handPoke at (8.0, 2.5, -2.5)", screens[0]);
@@ -107,12 +91,12 @@ public class KickTests
 	{
 		string prefs = Launch.NewPrefs();
 		float firstZ = 0, goodAt = 0, nextAt = 0;
-		string output = Launch.Run(prefs, Play(Launch.MENU + "click BUTTON_KickMode",
-			Step(() => KickReady(Game.HANDS_GOAL_RED), () => { firstZ = Game.HANDS_GOAL_RED.transform.position.z; return "screen\n" + Aim(firstZ, true); }),
-			Step(Popped, () => { goodAt = Time.time; return "screen"; }),
-			Step(() => Game.HANDS_GOAL_RED.phase == "MOVE SIDEWAYS", () => { nextAt = Time.time; return "wait 0.05"; }),
-			Step(() => KickReady(Game.HANDS_GOAL_RED), () => "screen\n" + Aim(Game.HANDS_GOAL_RED.transform.position.z + 4, true)),
-			Step(Popped, "screen")));
+		string output = Launch.Run(prefs, Launch.Play(null, Launch.MENU + "click BUTTON_KickMode",
+			Launch.Step(() => KickReady(Game.HANDS_GOAL_RED), () => { firstZ = Game.HANDS_GOAL_RED.transform.position.z; return "screen\n" + Aim(firstZ, true); }),
+			Launch.Step(Popped, () => { goodAt = Time.time; return "screen"; }),
+			Launch.Step(() => Game.HANDS_GOAL_RED.phase == "MOVE SIDEWAYS", () => { nextAt = Time.time; return "wait 0.05"; }),
+			Launch.Step(() => KickReady(Game.HANDS_GOAL_RED), () => "screen\n" + Aim(Game.HANDS_GOAL_RED.transform.position.z + 4, true)),
+			Launch.Step(Popped, "screen")));
 		string[] screens = Launch.Screens(output);
 		Assert.Contains("camera  flyCam at (-18.0, 4.0, 0.0)", screens[0]);
 		Assert.Contains("\"Streak: 0\"", screens[0]);
@@ -141,19 +125,19 @@ public class KickTests
 	[InlineData(0f, 100f, "noGood")]
 	public void AKickIsGoodOnlyThroughTheGoalWindow(float offset, float dy, string popUp)
 	{
-		string output = Launch.Run(Launch.NewPrefs(), Play(Launch.MENU + "click BUTTON_KickMode",
-			Step(() => KickReady(Game.HANDS_GOAL_RED), () => Aim(Game.HANDS_GOAL_RED.transform.position.z + offset, true, dy)),
-			Step(Popped, "screen")));
+		string output = Launch.Run(Launch.NewPrefs(), Launch.Play(null, Launch.MENU + "click BUTTON_KickMode",
+			Launch.Step(() => KickReady(Game.HANDS_GOAL_RED), () => Aim(Game.HANDS_GOAL_RED.transform.position.z + offset, true, dy)),
+			Launch.Step(Popped, "screen")));
 		Assert.Contains("bgPopUpAlertHigh [120 620 400 200] " + popUp, Launch.Screens(output)[0]);
 	}
 
 	[Fact]
 	public void TouchesShootAndKickOnAndroid()
 	{
-		string output = Launch.Run(Launch.NewPrefs(), Play(ONE,
-			Step(() => Turn(1), "swipe 320 300 320 500 0.5"),
-			Step(() => KickReady(Game.HANDS_GOAL_RED), () => Aim(Game.HANDS_GOAL_RED.transform.position.z, true)),
-			Step(() => Game.MATCH.phase == "AI SHOT", "screen")), "--platform", "Android");
+		string output = Launch.Run(Launch.NewPrefs(), Launch.Play(null, Launch.ONE,
+			Launch.Step(() => Launch.Turn(1), "swipe 320 300 320 500 0.5"),
+			Launch.Step(() => KickReady(Game.HANDS_GOAL_RED), () => Aim(Game.HANDS_GOAL_RED.transform.position.z, true)),
+			Launch.Step(() => Game.MATCH.phase == "AI SHOT", "screen")), "--platform", "Android");
 		Assert.Contains("txtPlayerScoreOne \"Player One: 7\"", Launch.Screens(output)[0]);
 	}
 }

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
+using UnityEngine;
 
 // The game's statics live per process, so the tests run one at a time.
 [assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
@@ -64,4 +65,28 @@ static class Launch
 
 	/// <summary>The main menu is up after the flag screen.</summary>
 	public const string MENU = "wait 4.2\n";
+
+	/// <summary>Runs the start, then each step's command once its condition holds, noting in seen, when given, each pop-up as it appears.</summary>
+	public static IEnumerable<string> Play(List<string> seen, string start, params (Func<bool> when, Func<string> command)[] steps)
+	{
+		foreach (string line in start.Split('\n')) yield return line;
+		string last = "";
+		for (int next = 0, polls = 0; next < steps.Length && polls < 8000; polls++)
+		{
+			string now = Game.GUI == null ? "" : Shown(Game.GUI.bgPopUpAlert) + Shown(Game.GUI.bgPopUpAlertHigh);
+			if (now != last && now != "" && seen != null) seen.Add(now);
+			last = now;
+			foreach (string line in (steps[next].when() ? steps[next++].command() : "wait 0.05").Split('\n')) yield return line;
+		}
+	}
+
+	static string Shown(GUITexture popUp) { return popUp.gameObject.active ? popUp.texture.name : ""; }
+
+	public static (Func<bool>, Func<string>) Step(Func<bool> when, Func<string> command) { return (when, command); }
+
+	public static (Func<bool>, Func<string>) Step(Func<bool> when, string command) { return (when, () => command); }
+
+	public const string ONE = MENU + "click BUTTON_NewGame\nclick BUTTON_OnePlayer", TWO = MENU + "click BUTTON_NewGame\nclick BUTTON_TwoPlayers";
+
+	public static bool Turn(int player) { return Game.MATCH != null && Game.MATCH.phase == "AWAIT SHOT" && Game.MATCH.currentPlayer.playerNumber == player; }
 }

@@ -8,32 +8,9 @@ using Steps = System.Collections.Generic.List<(System.Func<bool>, System.Func<st
 
 public class MatchTests
 {
-	/// <summary>Runs the start, then each step's command once its condition holds, noting each pop-up as it appears.</summary>
-	static IEnumerable<string> Play(List<string> seen, string start, params (Func<bool> when, Func<string> command)[] steps)
-	{
-		foreach (string line in start.Split('\n')) yield return line;
-		string last = "";
-		for (int next = 0, polls = 0; next < steps.Length && polls < 8000; polls++)
-		{
-			string now = Game.GUI == null ? "" : Shown(Game.GUI.bgPopUpAlert) + Shown(Game.GUI.bgPopUpAlertHigh);
-			if (now != last && now != "") seen.Add(now);
-			last = now;
-			foreach (string line in (steps[next].when() ? steps[next++].command() : "wait 0.05").Split('\n')) yield return line;
-		}
-	}
-
-	static string Shown(GUITexture popUp) { return popUp.gameObject.active ? popUp.texture.name : ""; }
-
-	static (Func<bool>, Func<string>) Step(Func<bool> when, Func<string> command) { return (when, command); }
-
-	static (Func<bool>, Func<string>) Step(Func<bool> when, string command) { return (when, () => command); }
-
 	static bool Lengths(float quarter, float shot) { Game.QUARTER_LENGTH = quarter; Game.SHOT_LENGTH = shot; return true; }
 
-	const string ONE = Launch.MENU + "click BUTTON_NewGame\nclick BUTTON_OnePlayer", TWO = Launch.MENU + "click BUTTON_NewGame\nclick BUTTON_TwoPlayers";
 	const string TOUCHDOWN = "swipe 320 300 320 500 0.5", WIDE_KICK = "swipe 320 300 20 600 0.2";
-
-	static bool Turn(int player) { return Game.MATCH != null && Game.MATCH.phase == "AWAIT SHOT" && Game.MATCH.currentPlayer.playerNumber == player; }
 
 	static bool KickReady() { return Game.KICKBALL != null && Game.KICKBALL.phase == "READY" && Game.HAND_POKE.phase == "READY"; }
 
@@ -45,14 +22,14 @@ public class MatchTests
 		List<string> seen = new List<string>();
 		string prefs = Launch.NewPrefs();
 		float clicked = 0, begun = 0;
-		string output = Launch.Run(prefs, Play(seen, "",
-			Step(() => Lengths(12, 10), ONE),
-			Step(() => true, () => { clicked = Time.time; return "wait 0.05"; }),
-			Step(() => Turn(1), () => { begun = Time.time; return "wait 0.1\nscreen"; }),
-			Step(() => Turn(1), TOUCHDOWN),
-			Step(() => Game.MATCH.phase == "AWAIT KICK" && KickReady(), WIDE_KICK),
-			Step(() => Game.HAND_POKE_AI.phase == "MOVE IN PUSH", "screen"),
-			Step(HighScores, "screen")));
+		string output = Launch.Run(prefs, Launch.Play(seen, "",
+			Launch.Step(() => Lengths(12, 10), Launch.ONE),
+			Launch.Step(() => true, () => { clicked = Time.time; return "wait 0.05"; }),
+			Launch.Step(() => Launch.Turn(1), () => { begun = Time.time; return "wait 0.1\nscreen"; }),
+			Launch.Step(() => Launch.Turn(1), TOUCHDOWN),
+			Launch.Step(() => Game.MATCH.phase == "AWAIT KICK" && KickReady(), WIDE_KICK),
+			Launch.Step(() => Game.HAND_POKE_AI.phase == "MOVE IN PUSH", "screen"),
+			Launch.Step(HighScores, "screen")));
 		string[] screens = Launch.Screens(output);
 		// the camera intro, then quarter 1 with both clocks and the mini ball at player 1's corner
 		Assert.InRange(begun - clicked, 2.05f, 2.3f);
@@ -80,10 +57,10 @@ public class MatchTests
 	public void TwoPlayerMatchLetsBothHumansShootTowardTheirEnds()
 	{
 		float afterOne = 0;
-		string output = Launch.Run(Launch.NewPrefs(), Play(new List<string>(), TWO,
-			Step(() => Turn(1), "swipe 320 300 320 400 0.5"),
-			Step(() => Turn(2), () => { afterOne = Game.BALL.transform.position.x; return "screen\nswipe 320 500 320 400 0.5"; }),
-			Step(() => Turn(1), "screen")));
+		string output = Launch.Run(Launch.NewPrefs(), Launch.Play(new List<string>(), Launch.TWO,
+			Launch.Step(() => Launch.Turn(1), "swipe 320 300 320 400 0.5"),
+			Launch.Step(() => Launch.Turn(2), () => { afterOne = Game.BALL.transform.position.x; return "screen\nswipe 320 500 320 400 0.5"; }),
+			Launch.Step(() => Launch.Turn(1), "screen")));
 		string[] screens = Launch.Screens(output);
 		Assert.InRange(afterOne, 4.5f, 5.5f);
 		Assert.Contains("texture miniBall [614 784 ", screens[0]);
@@ -107,12 +84,12 @@ public class MatchTests
 		foreach (string swipe in swipes.Split('|'))
 		{
 			int player = ++shooter;
-			steps.Add(Step(() => Turn(player), swipe));
+			steps.Add(Launch.Step(() => Launch.Turn(player), swipe));
 		}
 		Vector3 ball = Vector3.zero;
-		steps.Add(Step(() => Game.MATCH.currentPlayer.playerNumber != shooter && Game.MATCH.phase.EndsWith(" SHOT") && Game.MATCH.phase != "END SHOT",
+		steps.Add(Launch.Step(() => Game.MATCH.currentPlayer.playerNumber != shooter && Game.MATCH.phase.EndsWith(" SHOT") && Game.MATCH.phase != "END SHOT",
 			() => { ball = Game.BALL.transform.position; return "screen"; }));
-		string output = Launch.Run(Launch.NewPrefs(), Play(seen, Launch.MENU + "click BUTTON_NewGame\nclick BUTTON_" + players, steps.ToArray()));
+		string output = Launch.Run(Launch.NewPrefs(), Launch.Play(seen, Launch.MENU + "click BUTTON_NewGame\nclick BUTTON_" + players, steps.ToArray()));
 		string screen = Launch.Screens(output)[0];
 		Assert.Equal(popUp == "" ? new string[0] : new[] { popUp }, seen);
 		Assert.InRange(ball.x, x - 0.2f, x + 0.2f);
@@ -134,14 +111,14 @@ public class MatchTests
 	{
 		List<string> seen = new List<string>();
 		string prefs = Launch.NewPrefs();
-		Steps steps = new Steps { Step(() => Lengths(7, 2), TWO) };
+		Steps steps = new Steps { Launch.Step(() => Lengths(7, 2), Launch.TWO) };
 		if (scorer > 0)
 		{
-			steps.Add(Step(() => Turn(scorer), scorer == 1 ? TOUCHDOWN : "swipe 320 500 320 300 0.5"));
-			steps.Add(Step(KickReady, WIDE_KICK));
+			steps.Add(Launch.Step(() => Launch.Turn(scorer), scorer == 1 ? TOUCHDOWN : "swipe 320 500 320 300 0.5"));
+			steps.Add(Launch.Step(KickReady, WIDE_KICK));
 		}
-		steps.Add(Step(HighScores, "screen"));
-		string output = Launch.Run(prefs, Play(seen, "", steps.ToArray()));
+		steps.Add(Launch.Step(HighScores, "screen"));
+		string output = Launch.Run(prefs, Launch.Play(seen, "", steps.ToArray()));
 		string quarter = " delayOfGame delayOfGame delayOfGame ";
 		Assert.Equal(firstQuarter + " endQuarter1" + quarter + "halfTime" + quarter + "endQuarter3" + quarter + "gameOver " + winner, string.Join(" ", seen));
 		Assert.Equal(4, Game.MATCH.currentQuarter);
@@ -161,11 +138,11 @@ public class MatchTests
 	{
 		bool kick = menu == "MenuKickMode";
 		Steps steps = new Steps();
-		if (start == "OnePlayer" && kick) steps.Add(Step(() => Turn(1), TOUCHDOWN));
-		steps.Add(Step(() => kick ? KickReady() : Turn(1), "wait 0.5\nclick BUTTON_" + menu + "\nscreen\nwait 1\nscreen\n" + TOUCHDOWN + "\nwait 1\nscreen\n"
+		if (start == "OnePlayer" && kick) steps.Add(Launch.Step(() => Launch.Turn(1), TOUCHDOWN));
+		steps.Add(Launch.Step(() => kick ? KickReady() : Launch.Turn(1), "wait 0.5\nclick BUTTON_" + menu + "\nscreen\nwait 1\nscreen\n" + TOUCHDOWN + "\nwait 1\nscreen\n"
 			+ "click BUTTON_MenuReturnToGame\nwait 0.5\nscreen\nclick BUTTON_" + menu + "\nclick BUTTON_MenuEndGame\nscreen\nclick BUTTON_MenuSureNo\nscreen\n"
 			+ "click BUTTON_MenuEndGame\nclick BUTTON_MenuSureYes\nwait 0.5\nscreen"));
-		string[] s = Launch.Screens(Launch.Run(Launch.NewPrefs(), Play(new List<string>(), start == "KickMode" ? Launch.MENU + "click BUTTON_KickMode" : ONE, steps.ToArray())));
+		string[] s = Launch.Screens(Launch.Run(Launch.NewPrefs(), Launch.Play(new List<string>(), start == "KickMode" ? Launch.MENU + "click BUTTON_KickMode" : Launch.ONE, steps.ToArray())));
 		string ball = kick ? "object  paperFootballKick at" : "object  paperFootball at";
 		Assert.Contains("txtMenuGamePaused", s[0]);
 		Assert.DoesNotContain("texture BUTTON_" + menu + " [", s[0]);
