@@ -403,6 +403,7 @@ public class Ball : MonoBehaviour
 
 	public virtual void KickAI()
 	{
+		timer = 0;
 		Physics.gravity = gravityKick;
 		float xMove;
 		float zMove;

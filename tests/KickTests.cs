@@ -52,7 +52,8 @@ public class KickTests
 	public void TheComputerKicksOnItsOwnAfterItsTouchdown()
 	{
 		string camera = null;
-		string output = Launch.Run(Launch.NewPrefs(), Launch.Play(null, "",
+		List<string> seen = new List<string>();
+		string output = Launch.Run(Launch.NewPrefs(), Launch.Play(seen, "",
 			// the human lets the shot clock run out, so the computer shoots from the centre
 			Launch.Step(() => { Game.SHOT_LENGTH = 3; return true; }, Launch.ONE),
 			Launch.Step(() => Game.MATCH.phase == "AI KICK", () => { camera = CameraPhase(); return "screen"; }),
@@ -66,8 +67,10 @@ public class KickTests
 		Assert.Contains("KickMoveInDone", output);
 		Player computer = Game.MATCH.GetPlayer(2);
 		Assert.Equal(1, computer.touchDownsThisMatch);
-		Assert.Equal(6 + computer.fieldGoalsThisMatch, computer.currentScore);
-		Assert.Contains("txtPlayerScoreTwo \"Player Two: " + computer.currentScore + "\"", screens[1]);
+		// with the seeded random, the computer's kick at the blue hands is good
+		Assert.Equal(1, computer.fieldGoalsThisMatch);
+		Assert.Equal(new[] { "delayOfGame", "touchDown", "itsGood" }, seen);
+		Assert.Contains("txtPlayerScoreTwo \"Player Two: 7\"", screens[1]);
 		Assert.Contains("camera  flyCam at (0.0, 26.7, 0.0)", screens[1]);
 	}
 
