@@ -101,13 +101,17 @@ public class MenuTests
 		Assert.DoesNotContain("label", screens[1]);
 	}
 
-	[Fact]
-	public void NameFieldOpensTheKeyboardAndKeepsTenLetters()
+	/// <summary>Elsewhere the name field opens the keyboard; in the editor it is a text field that a click focuses.</summary>
+	[Theory]
+	[InlineData("WindowsPlayer", "button  \"Christophe\"")]
+	[InlineData("OSXEditor", "field   \"Christophe\"")]
+	public void NameFieldTakesTheTypedNameAndKeepsTenLetters(string platform, string field)
 	{
 		string prefs = Launch.NewPrefs();
-		string output = Launch.Run(prefs, Launch.MENU + "click BUTTON_HighScores\nclick 430 758\ntype Christopher Robin\nwait 0.1\nscreen\n");
-		Assert.Contains("keyboard open: \"Player\"", output);
-		Assert.Contains("button  \"Christophe\"", Launch.Screens(output)[0]);
+		string output = Launch.Run(prefs, Launch.MENU + "click BUTTON_HighScores\ntype Bob\nclick 430 758\ntype Christopher Robin\nwait 0.1\nscreen\n", "--platform", platform);
+		Assert.Contains("no keyboard is open", output);
+		Assert.Equal(platform != "OSXEditor", output.Contains("keyboard open: \"Player\""));
+		Assert.Contains(field, Launch.Screens(output)[0]);
 		Assert.Equal("Christophe", Game.OWNER.ownerName);
 		Assert.Equal("Christophe", Read(prefs, "strings").GetProperty("_ownerName").GetString());
 	}

@@ -51,6 +51,8 @@ namespace UnityEngine
 			Physics.ignored.Clear();
 			Input.Clear();
 			iPhoneKeyboard.open = null;
+			GUI.focus = null;
+			GUI.typed = null;
 			RenderSettings.skybox = null;
 			Random.generator = new System.Random(1);
 			PlayerPrefs.Load(prefsFile);

@@ -97,12 +97,21 @@ namespace UnityEngine
 
 	/// <summary>
 	/// OnGUI's controls. Rects count y from the top of the screen; a button is true on the frame
-	/// that a press is released inside it. What is drawn is kept for the start's screen command,
-	/// in screen points from the bottom left.
+	/// that a press is released inside it, and a text field so takes the focus. What is drawn is
+	/// kept for the start's screen command, in screen points from the bottom left.
 	/// </summary>
 	public static class GUI
 	{
 		internal static List<string> drawn = new List<string>();
+		// The focused text field's rect, and the text typed into it that its next call returns.
+		internal static Rect? focus;
+		internal static string typed;
+
+		private static bool Released(Rect r)
+		{
+			Vector3 m = Input.mousePosition;
+			return Input.GetMouseButtonUp(0) && r.Contains(new Vector3(m.x, Screen.height - m.y, 0));
+		}
 
 		private static void Draw(string kind, Rect r, string text)
 		{
@@ -112,16 +121,18 @@ namespace UnityEngine
 		public static bool Button(Rect position, string text, GUIStyle style)
 		{
 			Draw("button", position, text);
-			Vector3 m = Input.mousePosition;
-			return Input.GetMouseButtonUp(0) && position.Contains(new Vector3(m.x, Screen.height - m.y, 0));
+			return Released(position);
 		}
 
 		public static void Label(Rect position, string text, GUIStyle style) { Draw("label", position, text); }
 
 		public static string TextField(Rect position, string text, int maxLength, GUIStyle style)
 		{
+			if (Released(position)) focus = position;
+			if (typed != null && focus.Equals(position)) { text = typed; typed = null; }
+			if (text.Length > maxLength) text = text.Substring(0, maxLength);
 			Draw("field", position, text);
-			return text.Length > maxLength ? text.Substring(0, maxLength) : text;
+			return text;
 		}
 	}
 }

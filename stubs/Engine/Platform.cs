@@ -122,7 +122,7 @@ namespace UnityEngine
 		public static iPhoneNetworkReachability internetReachability { get { return Engine.reachability; } }
 	}
 
-	/// <summary>The open keyboard: the start's `type` command sets its text.</summary>
+	/// <summary>The open keyboard: the start's `type` command sets its text, or the focused text field's.</summary>
 	public class iPhoneKeyboard
 	{
 		internal static iPhoneKeyboard open;
@@ -135,11 +135,12 @@ namespace UnityEngine
 			return open;
 		}
 
-		/// <summary>Types into the open keyboard; false when none is open.</summary>
+		/// <summary>Types into the open keyboard, else the focused text field; false when there is neither.</summary>
 		public static bool Type(string text)
 		{
-			if (open == null) return false;
-			open.text = text;
+			if (open != null) open.text = text;
+			else if (GUI.focus != null) GUI.typed = text;
+			else return false;
 			return true;
 		}
 	}
