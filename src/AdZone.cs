@@ -174,7 +174,7 @@ public class AdZone : MonoBehaviour
                         // before the images load into it.
                         this.UseXMLLoops(parsed);
                         this.PrepAdTexArray();
-                        this.StartCoroutine(this.FillAdTexArrayFromServer());
+                        this.StartCoroutine("FillAdTexArrayFromServer");
                         // Image loading runs as its own coroutine, so this one ends without
                         // waiting for the images.
                         yield return null;
@@ -212,7 +212,9 @@ public class AdZone : MonoBehaviour
     public virtual void PrepAdTexArray()
     {
         // Textures are recreated only when the slot count changes, so the existing textures are
-        // reused across refetches of the same size.
+        // reused across refetches of the same size. Image loading from an earlier fetch stops
+        // first, as it shares the index and the arrays.
+        this.StopCoroutine("FillAdTexArrayFromServer");
         if (this.adTex == null) 
         {
             this.adTex = new Texture2D[this.maxAds];
@@ -229,6 +231,15 @@ public class AdZone : MonoBehaviour
         {
             if (this.adTex.Length != this.maxAds) 
             {
+                // The old textures are destroyed, and rotation starts again at the first slot, which
+                // the new array still has.
+                this.i = 0;
+                while (this.i < this.adTex.Length) 
+                {
+                    GameObject.Destroy(this.adTex[this.i]);
+                    this.i += 1;
+                }
+                this.currentAd = 1;
                 this.adTex = new Texture2D[this.maxAds];
                 this.i = 0;
                 while (this.i < this.maxAds) 
@@ -299,6 +310,11 @@ public class AdZone : MonoBehaviour
 
     public virtual void SetAdTexture(int slot)
     {
+        // A slot left empty by a failed download with no defaultTex gets a texture again.
+        if (this.adTex[slot] == null) 
+        {
+            this.adTex[slot] = new Texture2D((int)this.texSize.x, (int)this.texSize.y);
+        }
         this.imageFiles[slot].LoadImageIntoTexture(this.adTex[slot]);
         this.adTex[slot].filterMode = FilterMode.Trilinear;
         this.adTex[slot].anisoLevel = 4;

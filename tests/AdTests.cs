@@ -65,6 +65,9 @@ public class AdTests
 
 	static int Count(string text, string what) { return text.Split(what).Length - 1; }
 
+	/// <summary>A list of the ads a.png, b.png, c.png, each shown for that many seconds.</summary>
+	static string Abc(string interval) { return "<ads><rotateInterval>" + interval + "</rotateInterval>" + string.Concat("abc".Select(c => "<ad><imageURL>http://ads.example/" + c + ".png</imageURL><tapURL>http://ads.example/tap/" + c + "</tapURL></ad>")) + "</ads>"; }
+
 	static void Shows(string screen, string screenAd, string tableAd)
 	{
 		foreach (string ad in new[] { "texture topScreenAd", "texture bottomScreenAd" }) Assert.Contains("] " + screenAd + " alpha", Launch.Line(screen, ad));
@@ -87,11 +90,30 @@ public class AdTests
 	[Fact]
 	public void RotationWrapsToTheFirstAdAfterTheLast()
 	{
-		string list = "<ads><rotateInterval>1</rotateInterval>" + string.Concat("abc".Select(c => "<ad><imageURL>http://ads.example/" + c + ".png</imageURL><tapURL>http://ads.example/tap/" + c + "</tapURL></ad>")) + "</ads>";
-		string output = Run(Folder(list, "a.png", "b.png", "c.png"), Launch.NewPrefs(), "wait 1.5\nscreen\nwait 1\nscreen\nwait 1\nscreen\nwait 1\nscreen\nwait 1\nscreen\n", "--free");
+		string ads = Folder(Abc("1"), "a.png", "b.png", "c.png");
+		IEnumerable<string> Commands()
+		{
+			foreach (string line in "wait 1.5\nscreen\nwait 1\nscreen\nwait 1\nscreen\nwait 1\nscreen\nwait 1\nscreen".Split('\n')) yield return line;
+			// the next refetch, with the third ad still on screen, fails
+			foreach (string list in Directory.GetFiles(ads, "*.xml")) File.Delete(list);
+			yield return "wait 2";
+			yield return "screen";
+		}
+		string output = Run(ads, Launch.NewPrefs(), Commands(), "--free");
 		string[] screens = Launch.Screens(output);
 		for (int i = 0; i < 5; i++) Shows(screens[i], "http://ads.example/" + "abcab"[i] + ".png", "http://ads.example/" + "abcab"[i] + ".png");
 		Assert.Equal(2, Count(screens[2], "Restarting rotation cycle... applying adTex: 0"));
+		Shows(screens[5], "defaultScreenAd(Clone)", "defaultTableAd(Clone)");
+		Assert.DoesNotContain("Exception", output);
+	}
+
+	[Fact]
+	public void ARefetchStopsTheImageLoadingOfTheFetchBefore()
+	{
+		// at 0.01 s an ad, the list is fetched again every two frames, before its three images have loaded
+		string output = Run(Folder(Abc("0.01"), "a.png", "b.png", "c.png"), Launch.NewPrefs(), "wait 1.5\nscreen\n", "--free");
+		Assert.DoesNotContain("Exception", output);
+		Assert.Matches(@"showing http://ads.example/[ab].png", Launch.Line(Launch.Screens(output)[0], "object  blueEndZoneAd"));
 	}
 
 	/// <summary>Every way the ads can't be had leaves each zone on its default texture.</summary>

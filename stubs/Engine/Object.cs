@@ -167,6 +167,7 @@ namespace UnityEngine
 		internal MonoBehaviour owner;
 		internal IEnumerator routine;
 		internal WWW waitingFor;
+		internal string method;
 	}
 
 	public class MonoBehaviour : Behaviour
@@ -185,6 +186,21 @@ namespace UnityEngine
 			Coroutine c = new Coroutine { owner = this, routine = routine };
 			if (Engine.Step(c)) Engine.coroutines.Add(c);
 			return c;
+		}
+
+		/// <summary>The same for the named method of this behaviour, which StopCoroutine can then stop.</summary>
+		public Coroutine StartCoroutine(string methodName)
+		{
+			Coroutine c = new Coroutine { owner = this, routine = (IEnumerator)Engine.FindMethod(GetType(), methodName).Invoke(this, null), method = methodName };
+			if (Engine.Step(c)) Engine.coroutines.Add(c);
+			return c;
+		}
+
+		/// <summary>Ends the coroutines that StartCoroutine started with that name on this behaviour.</summary>
+		public void StopCoroutine(string methodName)
+		{
+			foreach (Coroutine c in Engine.coroutines.ToArray())
+				if (c.owner == this && c.method == methodName) { c.owner = null; Engine.coroutines.Remove(c); }
 		}
 	}
 
