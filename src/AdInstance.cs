@@ -46,9 +46,9 @@ public class AdInstance : MonoBehaviour
                                 this.ray = Camera.main.ScreenPointToRay(this.touch.position);
                                 if (Physics.Raycast(this.ray, out this.hit, 1000, this.layerMask)) 
                                 {
-                                    // A release on another collider clears touchDown, but a
-                                    // release that hits nothing leaves it set, so the next release
-                                    // on the ad can still count as a tap.
+                                    // A release on another collider clears touchDown. One that
+                                    // hits nothing leaves it set, but the next press sets it anew,
+                                    // so only a press on the ad lets the release count as a tap.
                                     if (!(this.hit.transform.gameObject == this.gameObject) || !this.touchDown) 
                                     {
                                         this.touchDown = false;
@@ -62,6 +62,7 @@ public class AdInstance : MonoBehaviour
                         }
                         else 
                         {
+                            this.touchDown = false;
                             this.ray = Camera.main.ScreenPointToRay(this.touch.position);
                             if (Physics.Raycast(this.ray, out this.hit, 1000, this.layerMask) && this.hit.transform.gameObject == this.gameObject) 
                             {
@@ -96,6 +97,7 @@ public class AdInstance : MonoBehaviour
                         }
                         else 
                         {
+                            this.touchDown = false;
                             if (this.guiTexture.HitTest(this.touch.position)) 
                             {
                                 this.touchDown = true;
@@ -112,6 +114,7 @@ public class AdInstance : MonoBehaviour
                 {
                     if (Input.GetMouseButtonDown(0)) 
                     {
+                        this.touchDown = false;
                         this.ray = Camera.main.ScreenPointToRay(Input.mousePosition);
                         if (Physics.Raycast(this.ray, out this.hit, 1000, this.layerMask) && this.hit.transform.gameObject == this.gameObject) 
                         {
@@ -144,6 +147,7 @@ public class AdInstance : MonoBehaviour
                     this.guiTexture.texture = this.zone.adMat.mainTexture;
                     if (Input.GetMouseButtonDown(0)) 
                     {
+                        this.touchDown = false;
                         if (this.guiTexture.HitTest(Input.mousePosition)) 
                         {
                             Debug.Log("You tapped down on the ad!");

@@ -35,9 +35,8 @@ public class Score : ScriptableObject
             return null;
         }
         else {
-            // The name and date go into the query without escaping, so spaces or & in them change
-            // the query.
-            scoreUploadString = "http://www.scores.example/paperfootball3D/appconfig/uploadscore.php?device_id=" + Convert.ToString(Game.OWNER.deviceID) + "&displayname=" + Convert.ToString(Game.OWNER.ownerName) + "&points=" + Convert.ToString(points) + "&margin=" + Convert.ToString(margin) + "&kick=" + Convert.ToString(Game.OWNER.kickModeBest) + "&date=" + Convert.ToString(date) + "&version=" + Convert.ToString(Game.VERSION);
+            // The name is escaped, so & or = in it stay part of the name; the date goes in as it is.
+            scoreUploadString = "http://www.scores.example/paperfootball3D/appconfig/uploadscore.php?device_id=" + Convert.ToString(Game.OWNER.deviceID) + "&displayname=" + WWW.EscapeURL(Convert.ToString(Game.OWNER.ownerName)) + "&points=" + Convert.ToString(points) + "&margin=" + Convert.ToString(margin) + "&kick=" + Convert.ToString(Game.OWNER.kickModeBest) + "&date=" + Convert.ToString(date) + "&version=" + Convert.ToString(Game.VERSION);
             return scoreUploadString;
         }
     }

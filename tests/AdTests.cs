@@ -144,6 +144,8 @@ public class AdTests
 		{
 			yield return Launch.MENU;
 			yield return "click 320 25";
+			// a swipe that begins off the ad and ends on it
+			yield return "swipe 600 300 320 25 0.2";
 			yield return "click BUTTON_NewGame";
 			yield return "click BUTTON_OnePlayer";
 			yield return "wait 2.5";
@@ -160,7 +162,7 @@ public class AdTests
 			yield return "wait 0.5";
 		}
 		string output = Run(Shipped(), Launch.NewPrefs(), Commands(), "--free");
-		Assert.Contains("AdColony: web view opens " + SHIPPED + "tap/screen1", output);
+		Assert.Equal(1, Count(output, "AdColony: web view opens " + SHIPPED + "tap/screen1"));
 		Assert.Equal(2, Count(output, "AdColony: web view opens " + SHIPPED + "tap/table2"));
 		Assert.Equal("AWAIT SHOT", phase);
 		Assert.True(calling);
@@ -189,12 +191,12 @@ public class AdTests
 	[Fact]
 	public void GlobalHighScoresUploadTheBestScoreAndOpenTheBoard()
 	{
-		string prefs = Prefs("{\"ints\":{\"_firstLaunch\":0,\"_allowSubmitScores\":1,\"_kickModeBest\":3,\"points1\":21,\"margin1\":7},\"strings\":{\"_gameVersion\":\"FREE\",\"_ownerName\":\"Ann\",\"date1\":\"5/1/2010 10:00:00 AM\"}}");
+		string prefs = Prefs("{\"ints\":{\"_firstLaunch\":0,\"_allowSubmitScores\":1,\"_kickModeBest\":3,\"points1\":21,\"margin1\":7},\"strings\":{\"_gameVersion\":\"FREE\",\"_ownerName\":\"A&points=9\",\"date1\":\"5/1/2010 10:00:00 AM\"}}");
 		string upload = null;
 		string output = Run(Shipped(), prefs, Globals(u => upload = u), "--free");
 		string id = iPhoneSettings.uniqueIdentifier;
-		Assert.Equal("http://www.scores.example/paperfootball3D/appconfig/uploadscore.php?device_id=" + id + "&displayname=Ann&points=21&margin=7&kick=3&date=5/1/2010 10:00:00 AM&version=FREE", upload);
-		Assert.Contains("score upload: device_id=" + id + " displayname=Ann points=21 margin=7 kick=3 date=5/1/2010 10:00:00 AM version=FREE\n", output);
+		Assert.Equal("http://www.scores.example/paperfootball3D/appconfig/uploadscore.php?device_id=" + id + "&displayname=A%26points%3D9&points=21&margin=7&kick=3&date=5/1/2010 10:00:00 AM&version=FREE", upload);
+		Assert.Contains("score upload: device_id=" + id + " displayname=A&points=9 points=21 margin=7 kick=3 date=5/1/2010 10:00:00 AM version=FREE\n", output);
 		Assert.Contains("Score upload completed successfully.", output);
 		Assert.Contains("AdColony: web view opens " + Game.GLOBAL_HIGH_SCORES_URL, output);
 	}

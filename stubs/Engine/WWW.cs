@@ -28,6 +28,9 @@ namespace UnityEngine
 		public byte[] bytes { get { Wait(); return download != null && failure == null ? download.Result : new byte[0]; } }
 		public string text { get { return Encoding.UTF8.GetString(bytes); } }
 
+		/// <summary>The text as a URL's query value: reserved characters as %XX, spaces as +.</summary>
+		public static string EscapeURL(string s) { return WebUtility.UrlEncode(s); }
+
 		/// <summary>Keeps the downloaded image in the texture, named after its URL.</summary>
 		public void LoadImageIntoTexture(Texture2D tex)
 		{
