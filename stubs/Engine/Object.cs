@@ -191,8 +191,8 @@ namespace UnityEngine
 		/// <summary>The same for the named method of this behaviour, which StopCoroutine can then stop.</summary>
 		public Coroutine StartCoroutine(string methodName)
 		{
-			Coroutine c = new Coroutine { owner = this, routine = (IEnumerator)Engine.FindMethod(GetType(), methodName).Invoke(this, null), method = methodName };
-			if (Engine.Step(c)) Engine.coroutines.Add(c);
+			Coroutine c = StartCoroutine((IEnumerator)Engine.FindMethod(GetType(), methodName).Invoke(this, null));
+			c.method = methodName;
 			return c;
 		}
 
