@@ -21,13 +21,11 @@ public class Cameras : MonoBehaviour
 		// Every camera is switched off and only flyCam is switched back on. FindObjectsOfType
 		// finds active objects only, so a camera already inactive is not in allCams.
 		allCams = (Camera[])UnityEngine.Object.FindObjectsOfType(typeof(Camera));
-		int num = 0;
-		Camera[] array = allCams;
-		int num2 = array.Length;
-		while (num < num2)
+		int i = 0;
+		while (i < allCams.Length)
 		{
-			array[num].gameObject.active = false;
-			num++;
+			allCams[i].gameObject.active = false;
+			i++;
 		}
 		
 		activeCamera = flyCam;
