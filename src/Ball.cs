@@ -130,9 +130,9 @@ public class Ball : MonoBehaviour
 		{
 			return;
 		}
-		if (!(!(phase == "SHOOTING")))
+		if (phase == "SHOOTING")
 		{
-			if (!(Game.MATCH.phase != "SHOOTING"))
+			if (Game.MATCH.phase == "SHOOTING")
 			{
 				// Bounds are tested on altPivotPoint, not the ball's own transform. Leaving |z| >
 				// 7.5 or |x| > 12 ends the shot at once, whatever the speed.
@@ -144,13 +144,13 @@ public class Ball : MonoBehaviour
 				{
 					// Scoring waits until the ball has slowed to speedFloor or below, so a ball
 					// sliding through the end zone does not count.
-					if (!(!(rigidbody.velocity.magnitude <= speedFloor)))
+					if (rigidbody.velocity.magnitude <= speedFloor)
 					{
 						// Past |x| 8.85 is an end zone. Player 1 scores at positive x and player 2
 						// at negative x; stopping in one's own end zone is a touchback.
 						if (!(Mathf.Abs(altPivotPoint.transform.position.x) <= xEndZone))
 						{
-							if (!(Game.MATCH.currentPlayer.playerNumber != 1))
+							if (Game.MATCH.currentPlayer.playerNumber == 1)
 							{
 								if (!(rigidbody.position.x <= 0f))
 								{
@@ -166,7 +166,7 @@ public class Ball : MonoBehaviour
 							}
 							else
 							{
-								if (!(Game.MATCH.currentPlayer.playerNumber != 2))
+								if (Game.MATCH.currentPlayer.playerNumber == 2)
 								{
 									if (!(rigidbody.position.x >= 0f))
 									{
@@ -200,7 +200,7 @@ public class Ball : MonoBehaviour
 			}
 			return;
 		}
-		if (!(!(phase == "KICKING")))
+		if (phase == "KICKING")
 		{
 			timer += Time.deltaTime;
 			// Past |x| 12.5 the kick is decided. If the ball is on the side away from the active
@@ -278,7 +278,7 @@ public class Ball : MonoBehaviour
 		}
 		else
 		{
-			if (!(!(phase == "FADING IN")))
+			if (phase == "FADING IN")
 			{
 				timer += Time.deltaTime;
 				if (!(timer <= timeFade))
@@ -291,13 +291,13 @@ public class Ball : MonoBehaviour
 					// 0.5.
 					float newA = Mathf.SmoothStep(0f, 1f, timer / timeFade);
 					Color newColor = renderer.material.color;
-					float toInt = newColor.a = newA;
-					Color toInt2 = renderer.material.color = newColor;
+					newColor.a = newA;
+					renderer.material.color = newColor;
 				}
 			}
 			else
 			{
-				if (!(!(phase == "FADING OUT")))
+				if (phase == "FADING OUT")
 				{
 					timer += Time.deltaTime;
 					if (!(timer <= timeFade))
@@ -308,16 +308,16 @@ public class Ball : MonoBehaviour
 					{
 						float newA = Mathf.SmoothStep(1f, 0f, timer / timeFade);
 						Color newColor = renderer.material.color;
-						float toInt = newColor.a = newA;
-						Color toInt2 = renderer.material.color = newColor;
+						newColor.a = newA;
+						renderer.material.color = newColor;
 					}
 				}
 				else
 				{
 					// PREP and READY wait for input, so no log is written for them.
-					if (!(phase == "PREP"))
+					if (phase != "PREP")
 					{
-						if (!(phase == "READY"))
+						if (phase != "READY")
 						{
 							if (phase == string.Empty)
 							{
@@ -531,8 +531,8 @@ public class Ball : MonoBehaviour
 	{
 		float newA = 1;
 		Color newColor = renderer.material.color;
-		float toInt = newColor.a = newA;
-		Color toInt2 = renderer.material.color = newColor;
+		newColor.a = newA;
+		renderer.material.color = newColor;
 		visible = true;
 	}
 
@@ -540,8 +540,8 @@ public class Ball : MonoBehaviour
 	{
 		float newA = 0;
 		Color newColor = renderer.material.color;
-		float toInt = newColor.a = newA;
-		Color toInt2 = renderer.material.color = newColor;
+		newColor.a = newA;
+		renderer.material.color = newColor;
 		visible = false;
 	}
 

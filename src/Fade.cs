@@ -25,7 +25,7 @@ public class Fade : MonoBehaviour
 
 	public virtual void Update()
 	{
-		if (!(!(phase == "FADING IN")))
+		if (phase == "FADING IN")
 		{
 			timer += Time.deltaTime;
 			if (!(timer <= timeFade))
@@ -40,15 +40,15 @@ public class Fade : MonoBehaviour
 					// FadeInDone ends the fade and no final alpha write happens here.
 					float newA = Mathf.SmoothStep(0, 1f, timer / timeFade);
 					Color newColor = myGuiTexture.color;
-					float toInt = newColor.a = newA;
+					newColor.a = newA;
 					myGuiTexture.color = newColor;
 				}
 				else
 				{
 					float newA = Mathf.SmoothStep(0f, 1f, timer / timeFade);
 					Color newColor = renderer.material.color;
-					float toInt = newColor.a = newA;
-					Color toInt2 = renderer.material.color = newColor;
+					newColor.a = newA;
+					renderer.material.color = newColor;
 				}
 			}
 		}
@@ -66,15 +66,15 @@ public class Fade : MonoBehaviour
 					// Mirrors the fade-in, easing alpha from 1 to 0.
 					float newA = Mathf.SmoothStep(1f, 0f, timer / timeFade);
 					Color newColor = myGuiTexture.color;
-					float toInt = newColor.a = newA;
+					newColor.a = newA;
 					myGuiTexture.color = newColor;
 				}
 				else
 				{
 					float newA = Mathf.SmoothStep(1f, 0f, timer / timeFade);
 					Color newColor = renderer.material.color;
-					float toInt = newColor.a = newA;
-					Color toInt2 = renderer.material.color = newColor;
+					newColor.a = newA;
+					renderer.material.color = newColor;
 				}
 			}
 		}
@@ -89,15 +89,15 @@ public class Fade : MonoBehaviour
 		{
 			float newA = 0f;
 			Color newColor = myGuiTexture.color;
-			float toInt = newColor.a = newA;
+			newColor.a = newA;
 			myGuiTexture.color = newColor;
 		}
 		else
 		{
 			float newA = 0f;
 			Color newColor = renderer.material.color;
-			float toInt = newColor.a = newA;
-			Color toInt2 = renderer.material.color = newColor;
+			newColor.a = newA;
+			renderer.material.color = newColor;
 		}
 		phase = "FADING IN";
 	}
@@ -110,15 +110,15 @@ public class Fade : MonoBehaviour
 		{
 			float newA = 1f;
 			Color newColor = myGuiTexture.color;
-			float toInt = newColor.a = newA;
+			newColor.a = newA;
 			myGuiTexture.color = newColor;
 		}
 		else
 		{
 			float newA = 1f;
 			Color newColor = renderer.material.color;
-			float toInt = newColor.a = newA;
-			Color toInt2 = renderer.material.color = newColor;
+			newColor.a = newA;
+			renderer.material.color = newColor;
 		}
 		phase = "FADING OUT";
 	}
