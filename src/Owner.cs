@@ -10,7 +10,7 @@ public class Owner : ScriptableObject
     public  int kickModeBest;
     public static  Owner CreateInstance()
     {
-        Owner owner = ((Owner)(ScriptableObject.CreateInstance(typeof(Owner))));
+        Owner owner = (Owner)ScriptableObject.CreateInstance(typeof(Owner));
         owner.deviceID = iPhoneSettings.uniqueIdentifier;
         owner.ownerName = String.Empty;
         // The five slots start null; ReadScoresFromPrefs fills them before any ranking.
@@ -35,11 +35,10 @@ public class Owner : ScriptableObject
     }
     public virtual  void ReadScoresFromPrefs()
     {
-        int i = new int();
-        for (i = 0; i < scores.Length; i++) {
+        for (int i = 0; i < scores.Length; i++) {
             // Slots are saved under keys numbered 1 to 5; slot i uses the key suffix i+1, so
             // scores[0] reads points1, margin1 and date1.
-            scores[Convert.ToInt32((i))] = Score.CreateInstance(PlayerPrefs.GetInt("points" + Convert.ToString((i + 1))), PlayerPrefs.GetInt("margin" + Convert.ToString((i + 1))), Convert.ToString(PlayerPrefs.GetString("date" + Convert.ToString((i + 1)))));
+            scores[i] = Score.CreateInstance(PlayerPrefs.GetInt("points" + (i + 1)), PlayerPrefs.GetInt("margin" + (i + 1)), PlayerPrefs.GetString("date" + (i + 1)));
         }
     }
     public virtual  void UpdateKickModeBest()
@@ -99,11 +98,10 @@ public class Owner : ScriptableObject
     }
     public virtual  void WriteScoresToPrefs()
     {
-        int i = new int();
-        for (i = 0; i < scores.Length; i++) {
-            PlayerPrefs.SetInt("points" + Convert.ToString((i + 1)), Convert.ToInt32((scores[Convert.ToInt32((i))].points)));
-            PlayerPrefs.SetInt("margin" + Convert.ToString((i + 1)), Convert.ToInt32((scores[Convert.ToInt32((i))].margin)));
-            PlayerPrefs.SetString("date" + Convert.ToString((i + 1)), scores[Convert.ToInt32((i))].date);
+        for (int i = 0; i < scores.Length; i++) {
+            PlayerPrefs.SetInt("points" + (i + 1), scores[i].points);
+            PlayerPrefs.SetInt("margin" + (i + 1), scores[i].margin);
+            PlayerPrefs.SetString("date" + (i + 1), scores[i].date);
         }
     }
 }

@@ -11,12 +11,11 @@ public class Player : ScriptableObject
     public  int currentScore;
     public static  Player CreateInstance(int myNum, string myName, string myType, Match myMatch)
     {
-        Player player = null;
         if (!myMatch) {
             Debug.Log("Error: trying to create a player before a match has been created.");
             return null;
         }
-        player = ((Player)(ScriptableObject.CreateInstance(typeof(Player))));
+        Player player = (Player)ScriptableObject.CreateInstance(typeof(Player));
         player.playerNumber = myNum;
         player.playerName = myName;
         player.playerType = myType;

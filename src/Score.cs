@@ -9,7 +9,7 @@ public class Score : ScriptableObject
     public  int rank;
     public static  Score CreateInstance(int myPoints, int myMargin, string myDate)
     {
-        Score score = ((Score)(ScriptableObject.CreateInstance(typeof(Score))));
+        Score score = (Score)ScriptableObject.CreateInstance(typeof(Score));
         score.points = myPoints;
         score.margin = myMargin;
         score.date = myDate;
@@ -18,11 +18,10 @@ public class Score : ScriptableObject
     public virtual  bool BetterPoints(Score otherScore)
     {
         // Strictly greater points only; equal points do not count as better.
-        return (((points <= otherScore.points) ? 0 : 1) != 0);
+        return points > otherScore.points;
     }
     public virtual  string GetUploadString()
     {
-        string scoreUploadString = null;
         Debug.Log("Upload to server called.");
         // Returns null when there is no network or the player has not allowed submission; callers
         // must handle null.
@@ -36,8 +35,7 @@ public class Score : ScriptableObject
         }
         else {
             // The name is escaped, so & or = in it stay part of the name; the date goes in as it is.
-            scoreUploadString = "http://www.scores.example/paperfootball3D/appconfig/uploadscore.php?device_id=" + Convert.ToString(Game.OWNER.deviceID) + "&displayname=" + WWW.EscapeURL(Convert.ToString(Game.OWNER.ownerName)) + "&points=" + Convert.ToString(points) + "&margin=" + Convert.ToString(margin) + "&kick=" + Convert.ToString(Game.OWNER.kickModeBest) + "&date=" + Convert.ToString(date) + "&version=" + Convert.ToString(Game.VERSION);
-            return scoreUploadString;
+            return "http://www.scores.example/paperfootball3D/appconfig/uploadscore.php?device_id=" + Game.OWNER.deviceID + "&displayname=" + WWW.EscapeURL(Game.OWNER.ownerName) + "&points=" + points + "&margin=" + margin + "&kick=" + Game.OWNER.kickModeBest + "&date=" + date + "&version=" + Game.VERSION;
         }
     }
 }
