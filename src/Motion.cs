@@ -38,25 +38,25 @@ public class Motion : MonoBehaviour
             }
             // Theta sweeps 0 to 2π once per timeCircleLoop seconds; with a 20 s loop, timer 5
             // gives theta π/2.
-            theta = Convert.ToSingle((((Convert.ToDouble(2 * Math.PI) * Convert.ToDouble(timer)) / Convert.ToDouble(timeCircleLoop))));
+            theta = (float)(2 * Math.PI * timer / timeCircleLoop);
             Vector3 localPosition = transform.localPosition;
             // The camera sits on a circle of radiusCircle in local X/Z, so theta 0 puts it at (0,
             // radiusCircle) with x = r·sin, z = r·cos.
-            localPosition.x = Convert.ToSingle((Convert.ToDouble(radiusCircle) * Convert.ToDouble(Mathf.Sin(theta))));
+            localPosition.x = radiusCircle * Mathf.Sin(theta);
             transform.localPosition = localPosition;
             localPosition = transform.localPosition;
-            localPosition.z = Convert.ToSingle((Convert.ToDouble(radiusCircle) * Convert.ToDouble(Mathf.Cos(theta))));
+            localPosition.z = radiusCircle * Mathf.Cos(theta);
             transform.localPosition = localPosition;
             Vector3 localEulerAngles = transform.localEulerAngles;
-            // 57.29578 converts radians to degrees; subtracting 180 turns the camera back toward
-            // the circle's centre, so theta 0 faces yaw -180.
-            localEulerAngles.y = Convert.ToSingle((Convert.ToDouble((Convert.ToDouble(theta) * 57.29578)) - Convert.ToDouble(180)));
+            // Subtracting 180 turns the camera back toward the circle's centre, so theta 0 faces
+            // yaw -180.
+            localEulerAngles.y = theta * Mathf.Rad2Deg - 180;
             transform.localEulerAngles = localEulerAngles;
             break;
         case ("MATCH INTRO") :
             // Transition phases wait for the clip's length, then hand off to the next phase and
             // delay the game call by 0.1 s; while the clip plays, Update only advances the timer.
-            if (!(timer <= Convert.ToDouble(animation["CameraMatchIntro"].length))) {
+            if (!(timer <= animation["CameraMatchIntro"].length)) {
                 Game.CAMERAS.flyCam.SendMessage("SetPhaseToMatchPlay");
                 Game.GAME.Invoke("BeginMatch", 0.1f);
             }
@@ -64,13 +64,13 @@ public class Motion : MonoBehaviour
         case ("MATCH PLAY") :
             break;
         case ("TRANSITION TO KICK BLUE") :
-            if (!(timer <= Convert.ToDouble(animation["CameraTransitionToKickBlue"].length))) {
+            if (!(timer <= animation["CameraTransitionToKickBlue"].length)) {
                 Game.CAMERAS.flyCam.SendMessage("SetPhaseToMatchPlayKickBlue");
                 Game.GAME.Invoke("NewMatchKick", 0.1f);
             }
             break;
         case ("TRANSITION TO KICK RED") :
-            if (!(timer <= Convert.ToDouble(animation["CameraTransitionToKickRed"].length))) {
+            if (!(timer <= animation["CameraTransitionToKickRed"].length)) {
                 Game.CAMERAS.flyCam.SendMessage("SetPhaseToMatchPlayKickRed");
                 Game.GAME.Invoke("NewMatchKick", 0.1f);
             }
@@ -80,13 +80,13 @@ public class Motion : MonoBehaviour
         case ("MATCH PLAY KICK RED") :
             break;
         case ("TRANSITION FROM KICK BLUE") :
-            if (!(timer <= Convert.ToDouble(animation["CameraTransitionFromKickBlue"].length))) {
+            if (!(timer <= animation["CameraTransitionFromKickBlue"].length)) {
                 Game.CAMERAS.flyCam.SendMessage("SetPhaseToMatchPlay");
                 Game.GAME.Invoke("TransitionToMatchDone", 0.1f);
             }
             break;
         case ("TRANSITION FROM KICK RED") :
-            if (!(timer <= Convert.ToDouble(animation["CameraTransitionFromKickRed"].length))) {
+            if (!(timer <= animation["CameraTransitionFromKickRed"].length)) {
                 Game.CAMERAS.flyCam.SendMessage("SetPhaseToMatchPlay");
                 Game.GAME.Invoke("TransitionToMatchDone", 0.1f);
             }
@@ -96,31 +96,31 @@ public class Motion : MonoBehaviour
                 Vector3 position = transform.position;
                 // SmoothStep eases each axis from where the orbit left off to the blue field goal
                 // view, with t = timer / timeKickModeIntro running from 0 to 1.
-                position.x = Convert.ToSingle(Mathf.SmoothStep(Convert.ToSingle(lastSpotOnCirclePosition.x), Convert.ToSingle(fieldGoalBluePosition.x), Convert.ToSingle((Convert.ToDouble(timer) / Convert.ToDouble(timeKickModeIntro)))));
+                position.x = Mathf.SmoothStep(lastSpotOnCirclePosition.x, fieldGoalBluePosition.x, timer / timeKickModeIntro);
                 transform.position = position;
                 position = transform.position;
-                position.y = Convert.ToSingle(Mathf.SmoothStep(Convert.ToSingle(lastSpotOnCirclePosition.y), Convert.ToSingle(fieldGoalBluePosition.y), Convert.ToSingle((Convert.ToDouble(timer) / Convert.ToDouble(timeKickModeIntro)))));
+                position.y = Mathf.SmoothStep(lastSpotOnCirclePosition.y, fieldGoalBluePosition.y, timer / timeKickModeIntro);
                 transform.position = position;
                 position = transform.position;
-                position.z = Convert.ToSingle(Mathf.SmoothStep(Convert.ToSingle(lastSpotOnCirclePosition.z), Convert.ToSingle(fieldGoalBluePosition.z), Convert.ToSingle((Convert.ToDouble(timer) / Convert.ToDouble(timeKickModeIntro)))));
+                position.z = Mathf.SmoothStep(lastSpotOnCirclePosition.z, fieldGoalBluePosition.z, timer / timeKickModeIntro);
                 transform.position = position;
                 Vector3 eulerAngles = transform.eulerAngles;
                 // Euler angles are blended one number at a time, with no wrap at 360, so the path
                 // depends on the ranges of the start and end values.
-                eulerAngles.x = Convert.ToSingle(Mathf.SmoothStep(Convert.ToSingle(lastSpotOnCircleEulerAngles.x), Convert.ToSingle(fieldGoalBlueEulerAngles.x), Convert.ToSingle((Convert.ToDouble(timer) / Convert.ToDouble(timeKickModeIntro)))));
+                eulerAngles.x = Mathf.SmoothStep(lastSpotOnCircleEulerAngles.x, fieldGoalBlueEulerAngles.x, timer / timeKickModeIntro);
                 transform.eulerAngles = eulerAngles;
                 eulerAngles = transform.eulerAngles;
-                eulerAngles.y = Convert.ToSingle(Mathf.SmoothStep(Convert.ToSingle(lastSpotOnCircleEulerAngles.y), Convert.ToSingle(fieldGoalBlueEulerAngles.y), Convert.ToSingle((Convert.ToDouble(timer) / Convert.ToDouble(timeKickModeIntro)))));
+                eulerAngles.y = Mathf.SmoothStep(lastSpotOnCircleEulerAngles.y, fieldGoalBlueEulerAngles.y, timer / timeKickModeIntro);
                 transform.eulerAngles = eulerAngles;
                 eulerAngles = transform.eulerAngles;
-                eulerAngles.z = Convert.ToSingle(Mathf.SmoothStep(Convert.ToSingle(lastSpotOnCircleEulerAngles.z), Convert.ToSingle(fieldGoalBlueEulerAngles.z), Convert.ToSingle((Convert.ToDouble(timer) / Convert.ToDouble(timeKickModeIntro)))));
+                eulerAngles.z = Mathf.SmoothStep(lastSpotOnCircleEulerAngles.z, fieldGoalBlueEulerAngles.z, timer / timeKickModeIntro);
                 transform.eulerAngles = eulerAngles;
             }
-            if (!(timer <= Convert.ToDouble(timeKickModeIntro))) {
+            if (!(timer <= timeKickModeIntro)) {
                 // This undoes the +360 added in SetPhaseToKickModeIntro, so the stored blue angle
                 // returns to its first value before kick mode uses it.
                 if (!(lastSpotOnCircleEulerAngles.y <= 270)) {
-                    fieldGoalBlueEulerAngles.y = Convert.ToSingle((Convert.ToDouble(fieldGoalBlueEulerAngles.y) - Convert.ToDouble(360)));
+                    fieldGoalBlueEulerAngles.y -= 360;
                 }
                 Game.CAMERAS.flyCam.SendMessage("SetPhaseToKickMode");
                 Game.GAME.Invoke("BeginKickMode", 0.1f);
@@ -227,7 +227,7 @@ public class Motion : MonoBehaviour
         // If the yaw is above 270, the target yaw is raised by 360 so the blend turns the short
         // way across 360 instead of sweeping back through 0.
         if (!(lastSpotOnCircleEulerAngles.y <= 270)) {
-            fieldGoalBlueEulerAngles.y = Convert.ToSingle((Convert.ToDouble(fieldGoalBlueEulerAngles.y) + Convert.ToDouble(360)));
+            fieldGoalBlueEulerAngles.y += 360;
         }
     }
     public virtual  void SetPhaseToKickMode()
