@@ -21,7 +21,6 @@ public class AdInstance : MonoBehaviour
     {
         this.ReadTextureFromZone();
         this.touchDown = false;
-        return;
     }
 
     public virtual void Update()
@@ -172,7 +171,6 @@ public class AdInstance : MonoBehaviour
                 }
             }
         }
-        return;
     }
 
     /// <summary>
@@ -190,7 +188,6 @@ public class AdInstance : MonoBehaviour
         {
             this.guiTexture.texture = this.zone.adMat.mainTexture;
         }
-        return;
     }
 
     /// <summary>
@@ -202,7 +199,6 @@ public class AdInstance : MonoBehaviour
         var newLine = (LineRenderer)GameObject.Instantiate(this.linePen);
         newLine.SetPosition(0, Camera.main.transform.position);
         newLine.SetPosition(1, point);
-        return;
     }
 
 }

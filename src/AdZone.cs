@@ -28,7 +28,6 @@ public class AdZone : MonoBehaviour
     {
         // The zone number goes into the query string, so every zone fetches its own ad list.
         this.url = string.Concat(Game.AD_COLONY_URL, "?zone=", this.zoneID);
-        return;
     }
 
     public virtual void Start()
@@ -43,7 +42,6 @@ public class AdZone : MonoBehaviour
         this.PrepAdTexArray();
         this.FillAdTexArrayWithDefault();
         this.CheckGetAdTextures();
-        return;
     }
 
     public virtual void Update()
@@ -63,7 +61,6 @@ public class AdZone : MonoBehaviour
             this.cycleTimer = 0f;
             this.CheckGetAdTextures();
         }
-        return;
     }
 
     public virtual void RotateAd()
@@ -88,13 +85,11 @@ public class AdZone : MonoBehaviour
             Debug.Log(string.Concat("Rotating ad... applying adTex: ", this.currentAd - 1));
             this.ApplyAd();
         }
-        return;
     }
 
     public virtual void ApplyAd()
     {
         this.adMat.mainTexture = this.adTex[this.currentAd - 1];
-        return;
     }
 
     /// <summary>
@@ -124,7 +119,6 @@ public class AdZone : MonoBehaviour
             this.PrepAdTexArray();
             this.FillAdTexArrayWithDefault();
         }
-        return;
     }
 
     public virtual IEnumerator GetAdTextures()
@@ -198,7 +192,6 @@ public class AdZone : MonoBehaviour
         this.rotateInterval = this.defaultRotateInterval;
         // With one default slot, the refetch happens once per default rotate interval.
         this.cycleInterval = this.rotateInterval * this.maxAds;
-        return;
     }
 
     public virtual void UseXMLLoops(ArrayList elements)
@@ -206,7 +199,6 @@ public class AdZone : MonoBehaviour
         this.maxAds = this.imageURLs.Length;
         this.rotateInterval = Parser.GetRotateInterval(elements);
         this.cycleInterval = this.rotateInterval * this.maxAds;
-        return;
     }
 
     public virtual void PrepAdTexArray()
@@ -249,7 +241,6 @@ public class AdZone : MonoBehaviour
                 }
             }
         }
-        return;
     }
 
     public virtual void FillAdTexArrayWithDefault()
@@ -260,7 +251,6 @@ public class AdZone : MonoBehaviour
             this.SetDefaultTexture(this.i);
             this.i += 1;
         }
-        return;
     }
 
     public virtual IEnumerator FillAdTexArrayFromServer()
@@ -305,7 +295,6 @@ public class AdZone : MonoBehaviour
             this.adTex[slot] = null;
             this.ApplyAd();
         }
-        return;
     }
 
     public virtual void SetAdTexture(int slot)
@@ -325,7 +314,6 @@ public class AdZone : MonoBehaviour
         {
             this.adMat.mainTexture = this.adTex[this.currentAd - 1];
         }
-        return;
     }
 
     public virtual void Tap()
@@ -334,7 +322,6 @@ public class AdZone : MonoBehaviour
         // The tap opens the link of the slot on screen. Under defaults, tapURLs can be null or
         // left over from an earlier fetch.
         this.ActivateURL(this.currentAd - 1);
-        return;
     }
 
     public virtual void ActivateURL(int id)
@@ -359,7 +346,6 @@ public class AdZone : MonoBehaviour
                 AdColony.MakeMyWebView(tempURL);
             }
         }
-        return;
     }
 
     public virtual void CallingAd()
@@ -368,13 +354,11 @@ public class AdZone : MonoBehaviour
         // Sets the input flag for half a second so the same touch is not also handled as game
         // input.
         this.Invoke("DoneCallingAd", 0.5f);
-        return;
     }
 
     public virtual void DoneCallingAd()
     {
         Game.INPUT.SetCallingAd(false);
-        return;
     }
 
 }
