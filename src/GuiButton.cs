@@ -82,8 +82,6 @@ public class GuiButton : MonoBehaviour
 	
 	// user defined down state for the button
 	public virtual void  OnDown (){
-		Rect r = CalculateSmallBounds();
-		
 		// The down message is sent only when messageOnDownState is set, while the up message is
 		// always sent.
 		if (messageOnDownState)
